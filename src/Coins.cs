@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Coins : MonoBehaviour {
+
+	/// <summary>
+	/// Spin rate; multiplied by Time.deltaTime in the per-frame rotation step.
+	/// </summary>
+	public float speed=1.0f;
+	
+	// Update is called once per frame
+	void Update () {
+		transform.Rotate(new Vector3(0,0,transform.rotation.z+speed*Time.deltaTime));
+	}
+}
