@@ -14,10 +14,8 @@ public class AsteroidMovement : MonoBehaviour
 
         for (int i = 0; i < astrdsRight.Length; i++)
         {
-            // The step applied here was set while handling the previous asteroid, so on the first
-            // frame the first asteroid gets a zero step.
-            astrdsRight[i].transform.localPosition += astrdspeed;
             astrdspeed = new Vector3(speed*-1, 0, 0);
+            astrdsRight[i].transform.localPosition += astrdspeed;
             astrdsRight[i].transform.Rotate(0, 0.1f, 0);
             // Wraps at x below -100 back to x = 100, keeping y and z, so the row loops forever.
             if (astrdsRight[i].transform.localPosition.x < -100)
@@ -27,10 +25,8 @@ public class AsteroidMovement : MonoBehaviour
         }
         for (int i = 0; i < astrdsLeft.Length; i++)
         {
-            // Takes the step left by the last right-moving asteroid (or the previous left one), so
-            // the first left asteroid moves one step against its row.
-            astrdsLeft[i].transform.localPosition += astrdspeed;
             astrdspeed = new Vector3(speed, 0, 0);
+            astrdsLeft[i].transform.localPosition += astrdspeed;
             astrdsLeft[i].transform.Rotate(0, 0.1f, 0);
             if (astrdsLeft[i].transform.localPosition.x > 100)
             {

@@ -283,6 +283,8 @@ public class BallSelectionManager : MonoBehaviour
             if (BallCost[PlayerNumber - 1] <= PlayerPrefs.GetInt("CoinsHave"))
             {
                 PlayerPrefs.SetInt("CoinsHave", PlayerPrefs.GetInt("CoinsHave") - BallCost[PlayerNumber - 1]);
+                GameManager.COINSSCORE = PlayerPrefs.GetInt("CoinsHave");
+                MenuManager.Instance.CoinsText.text = "" + GameManager.COINSSCORE;
                 TempBall[PlayerNumber - 1] = '1';
                 PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(TempBall));
                 CheckBallCount(PlayerNumber);

@@ -47,7 +47,7 @@ public class BtnAct_AdsRelated: MonoBehaviour
 	public void Call_MoreGames()
 	{
 		
-		GameConfigs2015.moreGames();
+		AdsManager.Instance.ShowMoreGames();
 		
 		print ("MG Here");
 		
@@ -83,13 +83,13 @@ public class BtnAct_AdsRelated: MonoBehaviour
 	
 	public void Call_AchShow()
 	{
-		AdsManager.ShowAchievements();
+		PlayGameServicesHandler.Instance.ShowAcheivements();
 	}
 	
 	
 	public void Call_LbShow()
 	{
-		AdsManager.ShowLeaderBoard();
+		PlayGameServicesHandler.Instance.ShowLeaderBoard(null);
 	}
 	
 	
@@ -99,11 +99,11 @@ public class BtnAct_AdsRelated: MonoBehaviour
 		// the one taken.
 		if(PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]) != null)
 		{
-			AdsManager.myScript.ShowPromoPopup("Enter Promo Code to get Coins, worth "+ PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]));
+			AdsManager.Instance.ShowPromoPopup("Enter Promo Code to get Coins, worth "+ PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]));
 		}
 		else
 		{
-			AdsManager.myScript.ShowPromoPopup("Enter Promo Code to get Coins, worth "+"$5.99");
+			AdsManager.Instance.ShowPromoPopup("Enter Promo Code to get Coins, worth "+"$5.99");
 		}
 		
 	}	

@@ -357,6 +357,7 @@ public class GameManager:MonoBehaviour
 	{
 		// The read-back returns the value just written, so TOTALSCORE does not change.
 		PlayerPrefs.SetInt("3DBALLTRAILS", TOTALSCORE);
+		PlayerPrefs.SetInt("CoinsHave", COINSSCORE);
 		TOTALSCORE=PlayerPrefs.GetInt("3DBALLTRAILS", TOTALSCORE);
 	}
 
