@@ -70,8 +70,8 @@ public static class Scenes
 
 		menu.BallSelect_UI = Make("BallSelect", canvas, active: false);
 		balls.my_playerBall = Make("Ball", menu.BallSelect_UI, null, 0, 0, 10);
-		balls.my_playerBall.AddComponent<Renderer>();
 		balls.mat_Ball = Array.ConvertAll(BallMaterials, n => new Material { name = n });
+		balls.my_playerBall.AddComponent<Renderer>().material = balls.mat_Ball[0];
 		balls.BallCost = new[] { 0, 500, 1000, 1500, 2000 };
 		balls.Effect = Make("BallEffect", menu.BallSelect_UI);
 		balls.Btn_Next = Make("Next", menu.BallSelect_UI).AddComponent<Image>();

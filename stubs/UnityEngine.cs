@@ -74,7 +74,6 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>()
 		{
-			if (!activeInHierarchy) return default(T);
 			T c = GetComponent<T>();
 			if (c != null) return c;
 			foreach (Transform child in transform)
