@@ -131,7 +131,7 @@ public static class Scenes
 		string[] names = { "GameStart", "PlayArea", "LevelCompAnim", "LevelFailAnim", "LevelFail", "LevelComp" };
 		for (int i = 0; i < 6; i++)
 		{
-			tracks[i] = Make(names[i], music).AddComponent<AudioSource>();
+			tracks[i] = Make(names[i] + "_BGS", music).AddComponent<AudioSource>();
 			tracks[i].volume = 0f;
 		}
 		game.GameStart_BGS = tracks[0];

@@ -44,12 +44,13 @@ public abstract class Play : IDisposable
 		foreach (string line in lines) Program.Run(line);
 	}
 
-	/// <summary>From the main menu, by its buttons, into a level with a ball.</summary>
-	protected static void IntoLevel(int level, int ball = 1)
+	/// <summary>From the main menu, by its buttons, into a level with a ball, past level 1's help.</summary>
+	protected static void IntoLevel(int level, int ball = 1, bool help = false)
 	{
 		Run("ButtonClickEvents.PlayBtn_Pressed", "LevelSelectionManager.GotoCarSelection " + level);
 		for (int i = 1; i < ball; i++) Run("BallSelectionManager.NextBall");
-		Run("BallSelectionManager.PlayButtonPressedAtBallSelect", "wait 1.5");
+		Run("BallSelectionManager.PlayButtonPressedAtBallSelect", "wait 2.5");
+		if (level == 1 && !help) Run("wait 1", "GameManager.Hide_Help", "GameManager.Hide_DragCam");
 	}
 
 	protected static GameObject Find(string name) { return GameObject.Find(name); }
