@@ -53,27 +53,36 @@ public class iTween : MonoBehaviour
 
 	float F(string key) { return Convert.ToSingle(args[key]); }
 
+	void Start()
+	{
+		if (delay <= 0) Begin();
+	}
+
+	void Begin()
+	{
+		running = true;
+		// As in iTween, a tween that starts ends the running one of its kind on the target.
+		foreach (iTween other in gameObject.components.OfType<iTween>().ToList())
+		{
+			if (other != this && other.running && other.kind == kind && kind != "value") Destroy(other);
+		}
+		if (!preset)
+		{
+			from = kind == "value" ? new Vector3(F("from"), 0, 0) : Get();
+			to = kind == "punch" ? from : Target(from);
+		}
+	}
+
 	void Update()
 	{
-		delay -= Time.deltaTime;
-		if (delay > 0.0001f) return;
 		if (!running)
 		{
-			running = true;
-			// As in iTween, a tween that starts ends the running one of its kind on the target.
-			foreach (iTween other in gameObject.components.OfType<iTween>().ToList())
-			{
-				if (other != this && other.running && other.kind == kind && kind != "value") Destroy(other);
-			}
-			if (!preset)
-			{
-				from = kind == "value" ? new Vector3(F("from"), 0, 0) : Get();
-				to = kind == "punch" ? from : Target(from);
-			}
-			return;
+			delay -= Time.deltaTime;
+			if (delay > 0.0001f) return;
+			Begin();
 		}
 		elapsed += Time.deltaTime;
-		float p = time > 0 ? Math.Min(1f, elapsed / time) : 1f;
+		float p = time > 0 && elapsed < time - 0.0001f ? elapsed / time : 1f;
 		if (kind == "punch") Set(from + Target(Vector3.zero) * (float)Math.Sin(Math.PI * p));
 		else Set(p >= 1f ? to : Vector3.Lerp(from, to, p));
 		if (p < 1f) return;
