@@ -6,10 +6,9 @@ using UnityEngine;
 public class MoveUIBase : MonoBehaviour
 {
 	public Vector3 TargetPos;
-	public float time=0.3f;
 
 	public void CallStart()
 	{
-		iTween.MoveTo(gameObject,iTween.Hash("x",TargetPos.x,"y",TargetPos.y,"z",TargetPos.z,"time",time,"islocal",true,"easetype",iTween.EaseType.linear));
+		iTween.MoveTo(gameObject,iTween.Hash("x",TargetPos.x,"y",TargetPos.y,"z",TargetPos.z,"time",0.3f,"islocal",true,"easetype",iTween.EaseType.linear));
 	}
 }
