@@ -63,8 +63,9 @@ namespace UnityEngine
 			// Unity's serializer gives empty arrays and lists, never null.
 			foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
-				if (f.GetValue(c) == null && f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
-				else if (f.GetValue(c) == null && typeof(IList).IsAssignableFrom(f.FieldType)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+				if (f.GetValue(c) != null) continue;
+				if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
+				else if (typeof(IList).IsAssignableFrom(f.FieldType)) f.SetValue(c, Activator.CreateInstance(f.FieldType));
 			}
 			if (c is MonoBehaviour m) Engine.Wake(m);
 			return c;

@@ -7,6 +7,12 @@ public class PropsTests : Play
 	static Vector3 Local(string name) { return Find(name).transform.localPosition; }
 	static Vector3 Angles(string name) { return Find(name).transform.localEulerAngles; }
 
+	static void HomeThenInto(int level)
+	{
+		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
+		IntoLevel(level);
+	}
+
 	[Fact]
 	public void LevelPropsMoveTheirObjects()
 	{
@@ -25,8 +31,7 @@ public class PropsTests : Play
 		Assert.Equal(0f, Local("Hand").x, 0.01f);
 
 		// Each level from here is 1.2 s old when IntoLevel returns.
-		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-		IntoLevel(2);
+		HomeThenInto(2);
 		Run("wait 3.7");
 		Assert.True(Shown("ArrowRight") && !Shown("ArrowLeft"));
 		Run("wait 0.2");
@@ -34,8 +39,7 @@ public class PropsTests : Play
 		Run("wait 0.5");
 		Assert.True(Shown("ArrowRight") && !Shown("ArrowLeft"));
 
-		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-		IntoLevel(3);
+		HomeThenInto(3);
 		Run("wait 3");
 		Assert.Equal(5f, At("FanBody").y);
 		Assert.NotEqual(0f, Angles("FanWheel").y);
@@ -45,15 +49,13 @@ public class PropsTests : Play
 		Run("wait 1");
 		Assert.Equal(wheel, Angles("FanWheel").y);
 
-		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-		IntoLevel(4);
+		HomeThenInto(4);
 		Run("wait 4.1");
 		Assert.Equal(85f, Angles("HammerHead").x, 0.01f);
 		Run("wait 0.7");
 		Assert.Equal(0f, Angles("HammerHead").x, 0.01f);
 
-		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-		IntoLevel(5);
+		HomeThenInto(5);
 		Run("wait 1.5");
 		Assert.Equal(new[] { 0f, -35f, -60f }, new[] { Local("LiftStep0").x, Local("LiftStep1").x, Local("LiftStep2").x });
 		Run("wait 3");
@@ -62,8 +64,7 @@ public class PropsTests : Play
 		(int level, int axis, float target)[] spheres = { (6, 2, -14), (7, 0, -8), (8, 2, -22), (9, 2, 25) };
 		foreach (var s in spheres)
 		{
-			Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-			IntoLevel(s.level);
+			HomeThenInto(s.level);
 			Run("wait 2");
 			Assert.NotEqual(0f, Angles("Sphere0").z);
 			// The first move ends 9 s into the level, and the next starts at 9.1 s.
@@ -72,8 +73,7 @@ public class PropsTests : Play
 			Assert.Equal(s.target, new[] { at.x, at.y, at.z }[s.axis], 0.5f);
 		}
 
-		Run("ButtonClickEvents.HomeBtn_Pressed", "wait 1.6");
-		IntoLevel(10);
+		HomeThenInto(10);
 		Run("wait 0.84");
 		Assert.Equal(80f, Angles("HorizonStep0").x, 1f);
 		Run("wait 2");
