@@ -382,13 +382,11 @@ public class BallSelectionManager : MonoBehaviour
         videosWatched -= 1;
         PlayerPrefs.SetInt(videosKey[0], videosWatched);
         SetVideoCount();
-        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey_three, 5));
+        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey[0], 5));
         if (PlayerPrefs.GetInt(videosKey[0], 5) <= 0)
         {
 
-            // What gets unlocked is the ball currently on screen (PlayerNumber), not the ball the
-            // counter belongs to.
-            TempBall[PlayerNumber - 1] = '1';
+            TempBall[1] = '1';
             PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(TempBall));
             CheckBallCount(PlayerNumber);
         }
@@ -407,11 +405,11 @@ public class BallSelectionManager : MonoBehaviour
         videosWatched -= 1;
         PlayerPrefs.SetInt(videosKey[1], videosWatched);
         SetVideoCount();
-        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey_five, 10));
+        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey[1], 10));
         if (PlayerPrefs.GetInt(videosKey[1], 10) <= 0)
         {
 
-            TempBall[PlayerNumber - 1] = '1';
+            TempBall[2] = '1';
             PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(TempBall));
             CheckBallCount(PlayerNumber);
         }
@@ -430,11 +428,11 @@ public class BallSelectionManager : MonoBehaviour
         videosWatched -= 1;
         PlayerPrefs.SetInt(videosKey[2], videosWatched);
         SetVideoCount();
-        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey_seven, 15));
+        Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey[2], 15));
         if (PlayerPrefs.GetInt(videosKey[2], 15) <= 0)
         {
 
-            TempBall[PlayerNumber - 1] = '1';
+            TempBall[3] = '1';
             PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(TempBall));
 
             CheckBallCount(PlayerNumber);
@@ -458,7 +456,7 @@ public class BallSelectionManager : MonoBehaviour
         if (PlayerPrefs.GetInt(videosKey[3], 20) <= 0)
         {
 
-            TempBall[PlayerNumber - 1] = '1';
+            TempBall[4] = '1';
             PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(TempBall));
 
             CheckBallCount(PlayerNumber);
@@ -541,12 +539,13 @@ public class BallSelectionManager : MonoBehaviour
         {
 
             // The unlock string is read fresh from PlayerPrefs here rather than from TempBall, and
-            // the result is written straight back.
+            // the result is written straight back and kept as TempBall.
             char[] jarno = PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Balls).ToCharArray();
 
             jarno[PlayerNumber - 1] = '1';
 
             PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(jarno));
+            TempBall = jarno;
             PlayerPrefs.SetInt("StaticVariables.my_ballSelected", PlayerNumber);
             CheckBallCount(PlayerNumber);
         }

@@ -95,9 +95,7 @@ public class BtnAct_AdsRelated: MonoBehaviour
 	
 	public void Call_Promo()
 	{
-		// GetString returns an empty string, not null, for a missing key, so this branch is always
-		// the one taken.
-		if(PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]) != null)
+		if(PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]) != "")
 		{
 			AdsManager.Instance.ShowPromoPopup("Enter Promo Code to get Coins, worth "+ PlayerPrefs.GetString(InAppPurchaseManager.allSkus[8]));
 		}

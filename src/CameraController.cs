@@ -50,13 +50,13 @@ public class CameraController : MonoBehaviour
             }
 
             //Swipe
-            if (Input.GetMouseButtonDown(0) && Input.mousePosition.y > Screen.height / 2f || Input.GetMouseButtonDown(1) && Input.mousePosition.y > Screen.height / 2f)
+            if (Input.GetMouseButtonDown(0) || Input.GetMouseButtonDown(1))
             {
                 touchPosition = Input.mousePosition;
             }
 
             // Only presses and releases on the upper half of the screen count as swipes.
-            if (Input.GetMouseButtonUp(0) && Input.mousePosition.y > Screen.height / 2f || Input.GetMouseButtonUp(1) && Input.mousePosition.y > Screen.height / 2f) // action to take, once user lifts finger off the screen
+            if ((Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1)) && Input.mousePosition.y > Screen.height / 2f && touchPosition.y > Screen.height / 2f) // action to take, once user lifts finger off the screen
             {
                 float swipeLength = touchPosition.x - Input.mousePosition.x; // how far the user swiped along the x axis
                 if (Mathf.Abs(swipeLength) > swipeResist) //reports a swipe if it is past the swipe resistance ratio

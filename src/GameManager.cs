@@ -343,8 +343,8 @@ public class GameManager:MonoBehaviour
 		{
 			// Parsing the string of an int gives the same value as widening it to long.
 			PlayGameServicesHandler.Instance.PushScoreToLeaderBoard(long.Parse(TOTALSCORE.ToString()),null);
+			CheckAch_Unlock();
 		}
-		CheckAch_Unlock();
 	}
 
 	public void LC_Sounds()

@@ -121,6 +121,11 @@ public class MenuTests : Play
 		Assert.Equal("11000", PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Balls));
 		Assert.Equal(0, PlayerPrefs.GetInt("VideoForUpgrade1"));
 		Assert.Equal(10, PlayerPrefs.GetInt("VideoForUpgrade2"));
+
+		PlayerPrefs.SetInt("VideoForUpgrade2", 1);
+		Run("ButtonClickEvents.PlayBtn_Pressed", "LevelSelectionManager.GotoCarSelection 1", "BallSelectionManager.NextBall", "BallSelectionManager.NextBall", "BallSelectionManager.WatchSuccess");
+		Assert.True(Shown("Play"));
+		Assert.Equal("11100", PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Balls));
 	}
 
 	[Fact]
