@@ -31,7 +31,7 @@ public class BallSelectionManager : MonoBehaviour
     public static string videosKey_five = "videosWatchedF";
     public static string videosKey_seven = "videosWatchedS";
     public static string videosKey_ten = "videosWatchedT";
-    public static int currentSelectedTruck = 1;
+    public static int currentSelectedBall = 1;
 
     public static int selectedVideoSecBall = 0;
     public static int selectedVideoThirdBall = 0;
@@ -343,13 +343,13 @@ public class BallSelectionManager : MonoBehaviour
         // The ball index is stored before the ad is shown, because the reward callback,
         // VideoWatchedSuccessfully, reads it later. Index 1 or any value outside 2..5 is ignored
         // there.
-        currentSelectedTruck = index;
+        currentSelectedBall = index;
         AdsManager.Instance.ShowRewardedVideo(RewardType.Unlock);
     }
 
     public void VideoWatchedSuccessfully()
     {
-        switch (currentSelectedTruck)
+        switch (currentSelectedBall)
         {
             case 2:
                 watchSuccessSecBall();
@@ -527,10 +527,10 @@ public class BallSelectionManager : MonoBehaviour
 
         // Ball n maps to videosKey[n - 2], so ball 2 uses key 0. This is valid only for
         // PlayerNumber 2..5; ball 1 gives index -1 and throws.
-        int verstappen = PlayerPrefs.GetInt(videosKey[PlayerNumber - 2]);
-        verstappen -= 1;
+        int videosWatched = PlayerPrefs.GetInt(videosKey[PlayerNumber - 2]);
+        videosWatched -= 1;
 
-        PlayerPrefs.SetInt(videosKey[PlayerNumber - 2], verstappen);
+        PlayerPrefs.SetInt(videosKey[PlayerNumber - 2], videosWatched);
         SetVideoCount();
 
         Debug.Log("Videos To watch:: " + PlayerPrefs.GetInt(videosKey[PlayerNumber - 2]));
@@ -540,12 +540,12 @@ public class BallSelectionManager : MonoBehaviour
 
             // The unlock string is read fresh from PlayerPrefs here rather than from TempBall, and
             // the result is written straight back and kept as TempBall.
-            char[] jarno = PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Balls).ToCharArray();
+            char[] totalBalls = PlayerPrefs.GetString(StaticVariables.TotalUnlocked_Balls).ToCharArray();
 
-            jarno[PlayerNumber - 1] = '1';
+            totalBalls[PlayerNumber - 1] = '1';
 
-            PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(jarno));
-            TempBall = jarno;
+            PlayerPrefs.SetString(StaticVariables.TotalUnlocked_Balls, new string(totalBalls));
+            TempBall = totalBalls;
             PlayerPrefs.SetInt("StaticVariables.my_ballSelected", PlayerNumber);
             CheckBallCount(PlayerNumber);
         }

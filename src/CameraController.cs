@@ -100,14 +100,14 @@ public class CameraController : MonoBehaviour
     {
         string clearlastSlide = string.Empty;
         offSet = new Vector3(0, yOffset, -1 * distance);
-        char[] girdiler = (lastSlide.ToCharArray());
+        char[] slides = (lastSlide.ToCharArray());
 
         // Needs savedPointSlideLength no larger than lastSlide's length, or indexing past the
         // array throws.
         for (int i = 0; i < savedPointSlideLength; i++)
         {
-            clearlastSlide += girdiler[i];
-            if (girdiler[i] == '1')
+            clearlastSlide += slides[i];
+            if (slides[i] == '1')
             {
                 // isReset true stops the replay from appending to lastSlide while it is rebuilt.
                 SlideView(true, true);

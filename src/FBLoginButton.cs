@@ -42,16 +42,16 @@ public class FBLoginButton : MonoBehaviour {
 	}
 
 
-	public void extClick (string aa = "aa"){
+	public void extClick (string action = "aa"){
 
 		// Any other argument does nothing, so callers must pass one of the two exact strings.
-		if (aa == "shareOnly"){
+		if (action == "shareOnly"){
 			IsShare = true;
 			// The 0.5s delay matches the punch animation in OnMouseDown, so both paths act at the
 			// same moment.
 			Invoke ("AfterClick",0.5f);
 		}
-		else if(aa == "FBConnect_Login")
+		else if(action == "FBConnect_Login")
 		{
 			IsShare = false;				
 			Invoke ("AfterClick",0.5f);

@@ -147,8 +147,8 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[0].SetActive(true);
-			GameObject bb=Instantiate(AtBallEffect[0]) as GameObject;
-			bb.transform.position=my_playerBall.transform.position;			
+			GameObject effect=Instantiate(AtBallEffect[0]) as GameObject;
+			effect.transform.position=my_playerBall.transform.position;			
 		}	
 	}
 
@@ -157,8 +157,8 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[1].SetActive(true);
-			GameObject bb=Instantiate(AtBallEffect[1]) as GameObject;
-			bb.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y,my_playerBall.transform.position.z);			
+			GameObject effect=Instantiate(AtBallEffect[1]) as GameObject;
+			effect.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y,my_playerBall.transform.position.z);			
 		}	
 	}
 
@@ -167,9 +167,9 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[2].SetActive(true);
-			GameObject bb=Instantiate(AtBallEffect[2]) as GameObject;
-			bb.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y-1f,my_playerBall.transform.position.z);
-			Destroy(bb.gameObject,3f);
+			GameObject effect=Instantiate(AtBallEffect[2]) as GameObject;
+			effect.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y-1f,my_playerBall.transform.position.z);
+			Destroy(effect.gameObject,3f);
 		}	
 	}
 
@@ -237,11 +237,11 @@ public class GameManager:MonoBehaviour
 		Instance.SavePoint_UI.SetActive(false);
 		// The foreach null checks skip triggers that Unity has destroyed since they were
 		// collected.
-		foreach (GameObject tog in CameraLeftTriggers) {
-			if(tog){tog.tag="CamLeft";}
+		foreach (GameObject trigger in CameraLeftTriggers) {
+			if(trigger){trigger.tag="CamLeft";}
 		}
-		foreach (GameObject tog in CameraRightTriggers) {
-			if(tog){tog.tag="CamRight";}
+		foreach (GameObject trigger in CameraRightTriggers) {
+			if(trigger){trigger.tag="CamRight";}
 		}
 		
 		// The first save point set wins, checked in order 1, 2, 3, then start. The 0.5 lift on y
