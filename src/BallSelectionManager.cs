@@ -121,7 +121,7 @@ public class BallSelectionManager : MonoBehaviour
     }
     public void ShowEffect()
     {
-        GameObject go = (GameObject)Instantiate(Effect);
+        GameObject go = Instantiate(Effect);
         // The effect is placed 1.2 units below the ball and 8 units nearer on z. An example: a
         // ball at (0, 0, 0) gives an effect at (0, -1.2, -8).
         go.transform.position = new Vector3(my_playerBall.transform.position.x,

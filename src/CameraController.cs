@@ -100,7 +100,7 @@ public class CameraController : MonoBehaviour
     {
         string clearlastSlide = string.Empty;
         offSet = new Vector3(0, yOffset, -1 * distance);
-        char[] slides = (lastSlide.ToCharArray());
+        char[] slides = lastSlide.ToCharArray();
 
         // Needs savedPointSlideLength no larger than lastSlide's length, or indexing past the
         // array throws.

@@ -147,7 +147,7 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[0].SetActive(true);
-			GameObject effect=Instantiate(AtBallEffect[0]) as GameObject;
+			GameObject effect=Instantiate(AtBallEffect[0]);
 			effect.transform.position=my_playerBall.transform.position;			
 		}	
 	}
@@ -157,7 +157,7 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[1].SetActive(true);
-			GameObject effect=Instantiate(AtBallEffect[1]) as GameObject;
+			GameObject effect=Instantiate(AtBallEffect[1]);
 			effect.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y,my_playerBall.transform.position.z);			
 		}	
 	}
@@ -167,7 +167,7 @@ public class GameManager:MonoBehaviour
 		for(int i=0;i<AtBallEffect.Length;i++)
 		{
 			AtBallEffect[2].SetActive(true);
-			GameObject effect=Instantiate(AtBallEffect[2]) as GameObject;
+			GameObject effect=Instantiate(AtBallEffect[2]);
 			effect.transform.position=new Vector3(my_playerBall.transform.position.x,my_playerBall.transform.position.y-1f,my_playerBall.transform.position.z);
 			Destroy(effect.gameObject,3f);
 		}	
@@ -184,7 +184,7 @@ public class GameManager:MonoBehaviour
 			Levels[i].SetActive(false);
 			if(StaticVariables.my_levelSelected==i+1)
 			{
-				NewLevel=Instantiate(Levels[i]) as GameObject;
+				NewLevel=Instantiate(Levels[i]);
 				NewLevel.SetActive(true);	
 				CameraLeftTriggers=GameObject.FindGameObjectsWithTag("CamLeft");
 				CameraRightTriggers=GameObject.FindGameObjectsWithTag("CamRight");
@@ -318,11 +318,10 @@ public class GameManager:MonoBehaviour
 			LEVELSCORE=1000;
 			TOTALSCORE=LEVELSCORE+TOTALSCORE;
 			SaveScore(); 
-			int mylevelsUnlocked=PresentLevel;
 			// The unlock count only goes up when the finished level is at or past the stored count
 			// and that count is below 8. For example, stored 3 and level 3 finished gives 4;
 			// replaying level 2 leaves it at 3. The stored value never passes 8 through this path.
-			if(mylevelsUnlocked>=PlayerPrefs.GetInt(StaticVariables.prefs_Lvls) && (PlayerPrefs.GetInt(StaticVariables.prefs_Lvls) < 8))
+			if(PresentLevel>=PlayerPrefs.GetInt(StaticVariables.prefs_Lvls) && (PlayerPrefs.GetInt(StaticVariables.prefs_Lvls) < 8))
 			{
 				int i=PlayerPrefs.GetInt(StaticVariables.prefs_Lvls)+1;
 				PlayerPrefs.SetInt(StaticVariables.prefs_Lvls,i);
@@ -341,8 +340,7 @@ public class GameManager:MonoBehaviour
 		}
 		if(PlayGameServicesHandler.Instance)
 		{
-			// Parsing the string of an int gives the same value as widening it to long.
-			PlayGameServicesHandler.Instance.PushScoreToLeaderBoard(long.Parse(TOTALSCORE.ToString()),null);
+			PlayGameServicesHandler.Instance.PushScoreToLeaderBoard(TOTALSCORE,null);
 			CheckAch_Unlock();
 		}
 	}
